@@ -1,0 +1,38 @@
+using UnityEngine;
+using Zenject;
+
+/// <summary>
+/// Static item whose mass, value and type come from inspector fields.
+/// </summary>
+public class BigBone : UndergroundItem, IHitItem
+{
+    [SerializeField] private MassType _Mass;
+    [SerializeField] private int _Value;
+    [SerializeField] private ItemType _Type;
+
+    private void Start()
+    {
+        InitValue();
+        Interactable = new ItemInteractable();
+        Interactable.SetOriginParent(transform.parent);
+    }
+
+    private void InitValue()
+    {
+        Mass = _Mass;
+        Value = _Value;
+        Type = _Type;
+    }
+
+    private void OnDrawGizmosSelected()
+    {
+        // The gizmo radius is 0.9, which differs from the 1.5 clearance used when it spawns
+        // through SpawnBigItem.
+        Gizmos.DrawWireSphere(transform.position, 0.9f);
+    }
+
+    public HitInfo Hitted()
+    {
+        return new HitInfo(transform, Mass, Value, Interactable, null, null);
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Members are ordered as stages of one hook cycle, with None as the default.
+/// </summary>
+public enum HookSpearState
+{  
+    None, ReadyToExecute, Execute, Pull
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component that holds no behaviour.
+/// </summary>
+public class ItemUse : MonoBehaviour
+{
+}
