@@ -16,6 +16,8 @@ public class AnimationSystem : IAnimationSystem
     /// </summary>
     int USE_ITEM = Animator.StringToHash("UseItem");
     int THROW_ITEM = Animator.StringToHash("ThrowItem");
+    int HOOK = Animator.StringToHash("Hook");
+    int RESET = Animator.StringToHash("Reset");
 
     /// <summary>
     /// Every call here needs Init to have run first, otherwise animator is null.
@@ -32,6 +34,16 @@ public class AnimationSystem : IAnimationSystem
     public void Init(Animator _animator)
     {
         animator = _animator;
+    }
+
+    public void ResetAnimation()
+    {
+        animator.SetTrigger(RESET);
+    }
+
+    public void Hook()
+    {
+        animator.SetTrigger(HOOK);
     }
 
     public void Pull()
