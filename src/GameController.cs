@@ -346,11 +346,11 @@ public class GameController : BaseSingleton<GameController>
     {
         _AudioSystem.StopSound(AudioName.WinTheme);
         _AudioSystem.PlayMusic(AudioName.MainTheme);
-        // The goal must be raised before Round is incremented and the background changes, since
-        // the UI updates below read the new values.
+        // Round is counted up before the goal is raised and the items spawned, so the spawn reads
+        // the new round's number; the UI updates below read the new values.
+        Round += 1;
         PrepareBeforeGameStart();
         isCountdownReady = true;
-        Round += 1;
         // Rounds 5 to 9 use the second background and round 10 onward the third.
         if (Round >= 5 && Round < 10)
         {
