@@ -79,11 +79,12 @@ public class RoundTests : SceneTest
         StartRound();
         int items = FieldItems().Count;
 
-        CastAt(EmptyLine());
-        float cast = Time.time;
+        Vector3 end = EmptyLine();
+        CastAt(end);
+        float cast = Time.time, seconds = 2 * Vector2.Distance(Scene.Claw.transform.position, end) / 20;
         WaitUntil(() => ClawAtRest, 5);
 
-        Assert.InRange(Time.time - cast, 1f, 1.5f);
+        Assert.InRange(Time.time - cast, seconds - 0.2f, seconds + 0.2f);
         Assert.Equal("0", Ui.txtGold.text);
         Assert.Equal(items, FieldItems().Count);
     }

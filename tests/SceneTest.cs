@@ -103,10 +103,10 @@ public abstract class SceneTest
     protected Vector3 EmptyLine()
     {
         Vector3 pivot = Scene.Hook.position;
-        for (float x = -8; x <= 8; x += 0.5f)
+        for (float x = -12; x <= 12; x += 0.25f)
         {
             var end = new Vector3(x, -7.4f, 0);
-            if (FieldItems().All(o => Clear(o.transform.position, pivot, end, 1.2f)))
+            if (FieldItems().All(o => Clear(o.transform.position, pivot, end, 1f)))
                 return end;
         }
         throw new InvalidOperationException("no empty line");
