@@ -85,7 +85,7 @@ namespace DG.Tweening
 
         public static void Pause(object id) => WithId(id).ForEach(t => t.playing = false);
         public static void Play(object id) => WithId(id).ForEach(t => t.playing = true);
-        public static void Kill(object id, bool complete = false) => tweens.RemoveAll(t => Equals(t.id, id));
+        public static void Kill(object id) => tweens.RemoveAll(t => Equals(t.id, id));
 
         static List<Tween> WithId(object id) => tweens.Where(t => Equals(t.id, id)).ToList();
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {
@@ -14,7 +14,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9
     }
 

@@ -90,17 +90,9 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj)
         {
-            if (obj is GameObject go)
-            {
-                go.transform.SetParent(null, false);
-                go.DestroyTree();
-            }
-            else if (obj is Component c)
-            {
-                c.gameObject.components.Remove(c);
-                EngineHost.components.Remove(c);
-                c.destroyed = true;
-            }
+            var go = (GameObject)obj;
+            go.transform.SetParent(null, false);
+            go.DestroyTree();
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object =>
@@ -187,10 +179,8 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
-        public string tag => go.tag;
         public bool CompareTag(string value) => go.CompareTag(value);
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
 
         public T GetComponentInParent<T>()
         {

@@ -61,7 +61,7 @@ namespace UnityEngine
         public int sortingOrder;
     }
 
-    public enum ParticleSystemStopBehavior { StopEmittingAndClear, StopEmitting }
+    public enum ParticleSystemStopBehavior { StopEmittingAndClear }
 
     public class ParticleSystem : Component
     {
