@@ -47,22 +47,23 @@ public class Game
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         string command = words.FirstOrDefault() ?? "";
-        bool hasNumber = words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float number);
-        int n = hasNumber ? (int)float.Parse(words[1], CultureInfo.InvariantCulture) : -1;
+        int n = -1;
+        if (words.Length == 2 && !int.TryParse(words[1], out n))
+            n = -1;
         string note = null;
         if (command == "quit" && words.Length == 1)
             return null;
-        if (command == "wait" && hasNumber && float.Parse(words[1], CultureInfo.InvariantCulture) >= 0)
+        if (command == "wait" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds) && seconds >= 0)
         {
-            Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+            Wait(seconds);
             return View();
         }
         if (words.Length == 1 && buttons.TryGetValue(command, out var button))
             note = Press(Scene.Buttons[button.button], button.click);
         else if (words.Length == 1 && command == "click")
-            EngineHost.Click();
+            EngineHost.Click(FieldCover());
         else if (words.Length == 1 && command == "touch")
-            EngineHost.Tap();
+            EngineHost.Tap(FieldCover());
         else if (command == "key" && n >= 0 && n <= 9)
             EngineHost.PressKey(KeyCode.Alpha0 + n);
         else if (command == "use" && n >= 0 && n < 4)
@@ -90,6 +91,9 @@ public class Game
         }
         return null;
     }
+
+    /// <summary>The pause background covers the whole screen, so a press on the field lands on it.</summary>
+    GameObject FieldCover() => Scene.Ui.PauseBackground.activeInHierarchy ? Scene.Ui.PauseBackground : null;
 
     static string Plain(string name) => name.Replace("(Clone)", "");
 
