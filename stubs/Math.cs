@@ -14,7 +14,6 @@ namespace UnityEngine
 
         public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 
-        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
         public static bool operator ==(Vector2 a, Vector2 b) => (a - b).magnitude < 1e-5f;
@@ -23,7 +22,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public override bool Equals(object other) => other is Vector2 v && this == v;
         public override int GetHashCode() => x.GetHashCode() ^ y.GetHashCode();
-        public override string ToString() => $"({x:0.0}, {y:0.0})";
     }
 
     public struct Vector3
@@ -81,8 +79,8 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Vector3 center, size;
-        public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+        public Vector3 size;
+        public Bounds(Vector3 size) { this.size = size; }
     }
 
     public struct Color { }

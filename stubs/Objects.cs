@@ -23,10 +23,8 @@ namespace UnityEngine
         static bool IsNull(Object o) => ReferenceEquals(o, null) || o.destroyed;
         public static bool operator ==(Object a, Object b) => IsNull(a) ? IsNull(b) : !IsNull(b) && ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !IsNull(o);
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => instanceId;
-        public override string ToString() => name;
 
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
 
@@ -110,8 +108,6 @@ namespace UnityEngine
         public int layer;
         public Transform transform { get; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -178,7 +174,7 @@ namespace UnityEngine
         [NonSerialized] internal GameObject go;
         public GameObject gameObject => go;
         public Transform transform => go.transform;
-        public override string name { get => go.name; set => go.name = value; }
+        public override string name => go.name;
         public bool CompareTag(string value) => go.CompareTag(value);
         public T GetComponent<T>() => go.GetComponent<T>();
 

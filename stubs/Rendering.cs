@@ -51,7 +51,7 @@ namespace UnityEngine
         public bool flipX;
         public Vector2 size;
 
-        public Bounds bounds => new Bounds(transform.position, Vector3.Scale(sprite.size, transform.lossyScale));
+        public Bounds bounds => new Bounds(Vector3.Scale(sprite.size, transform.lossyScale));
     }
 
     public class LineRenderer : Component { }

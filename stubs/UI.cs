@@ -12,9 +12,13 @@ namespace UnityEngine.UI
 
     public class Slider : Component
     {
-        public float value;
+        float current;
+        public float minValue;
         public float maxValue = 1;
         public Transform handleRect;
+
+        /// <summary>Kept between minValue and maxValue, as Unity's.</summary>
+        public float value { get => current; set => current = System.Math.Clamp(value, minValue, maxValue); }
     }
 
     public class Button : Component { }
