@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class InputTests : SceneTest
@@ -5,15 +6,19 @@ public class InputTests : SceneTest
     [Fact]
     public void ANumberKeyUsesTheItemInItsSlot()
     {
+        Give(ItemUseType.Explosion);
+        Give(ItemUseType.Redbull);
+        Give(ItemUseType.LuckyMedicine);
         Give(ItemUseType.Clock);
         StartRound();
-        Do("key 1");
+        Do("key 4");
         Game.Wait(1f / 60);
-        Assert.True(Scene.Inventory[0].IsEmpty);
+        Assert.True(Scene.Inventory[3].IsEmpty);
         Assert.Equal("69", Ui.txtTime.text);
 
-        Do("key 1", "key 4");
+        Do("key 4", "key 1");
         Game.Wait(1f / 60);
         Assert.Equal("69", Ui.txtTime.text);
+        Assert.Equal(new[] { true, false, false, true }, Scene.Inventory.Select(slot => slot.IsEmpty));
     }
 }

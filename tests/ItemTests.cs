@@ -77,7 +77,11 @@ public class ItemTests : SceneTest
         Assert.False(rock.gameObject.activeSelf);
         Assert.Equal(count - 1, MainScene.Get<int>(Controller, "ItemQuantity"));
         WaitUntil(() => ClawAtRest);
-        Assert.Equal("ClawIdle", Scene.Claw.GetComponent<SpriteRenderer>().sprite.name);
+
+        UndergroundItem next = Reachable(i => i.CompareTag("Rock"));
+        CastAt(next.transform.position);
+        WaitUntil(() => next.transform.parent == Scene.Claw.transform || !next.gameObject.activeSelf, 5);
+        Assert.True(next.gameObject.activeSelf);
     }
 
     [Fact]

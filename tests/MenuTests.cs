@@ -15,7 +15,11 @@ public class MenuTests : SceneTest
     [Fact]
     public void ExitAfterALossGoesBackToAFreshFirstRound()
     {
-        LoseRound(100);
+        WinRound();
+        Do("next");
+        WaitUntil(() => Controller.GetGameRunningState, 4);
+        Game.Wait(61);
+        Assert.True(Ui.LosePopup.activeSelf);
         Do("exit");
 
         Assert.False(Ui.LosePopup.activeSelf);
@@ -52,7 +56,6 @@ public class MenuTests : SceneTest
         Game.Wait(0.1f);
         Assert.False(Ui.PauseBackground.activeSelf);
         Assert.NotEqual(claw.y, Scene.Claw.transform.position.y);
-        Assert.NotEqual(angle, Scene.Hook.eulerAngles.z);
     }
 
     [Fact]

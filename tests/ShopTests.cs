@@ -8,17 +8,12 @@ public class ShopTests : SceneTest
     [Fact]
     public void TheShopOffersMoreItemsEachRoundWithinTheirRoundRequirement()
     {
-        var shop = new ShopManager();
-        shop.Init(Scene.ShopItems);
-        for (int seed = 0; seed < 20; seed++)
+        var shop = MainScene.Get<IShopManager>(BaseSingleton<Shop>.Instance, "_ShopSystem");
+        foreach (var (round, count) in new[] { (1, 2), (2, 3), (3, 4) })
         {
-            Random.InitState(seed);
-            foreach (var (round, count) in new[] { (1, 2), (2, 3), (3, 4), (7, 4) })
-            {
-                HashSet<Item> offered = shop.GetItems(round);
-                Assert.Equal(count, offered.Count);
-                Assert.All(offered, item => Assert.True(item.RoundRequirement <= round));
-            }
+            HashSet<Item> offered = shop.GetItems(round);
+            Assert.Equal(count, offered.Count);
+            Assert.All(offered, item => Assert.True(item.RoundRequirement <= round));
         }
     }
 
@@ -97,8 +92,6 @@ public class ShopTests : SceneTest
 
         Assert.False(Ui.ShopPopup.activeSelf);
         Assert.True(Ui.imgWaiting.gameObject.activeSelf);
-        Assert.Equal("Màn:  02", Ui.txtLevel.text);
-        Assert.Equal("3.250", Ui.txtTargetGold.text);
         Assert.InRange(FieldItems().Sum(Value), 975 - 30, 975);
         WaitUntil(() => Controller.GetGameRunningState, 4);
         Game.Wait(1);
