@@ -86,12 +86,12 @@ public class HookSpear : MonoBehaviour
                 else
                 {
                     Collider.enabled = false;
+                    render.sprite = IdleSprite;
                     this.PostEvent(EventID.MissedHook);
                 }
             }
             // The claw is used up on the first non-rock contact.
             isUseSteelClaw = false;
-            render.sprite = IdleSprite;
         }
     }
 }

@@ -194,9 +194,10 @@ public class HookSystem : IHookSystem
     /// </summary>
     private void StrongerBuff()
     {
-        // Each use adds 10 seconds, so buffs stack; an ongoing pull speeds up to 8 straight away.
+        // Each use adds 10 seconds, so buffs stack; an ongoing pull with an item speeds up to 8
+        // straight away.
         StrongerTime += 10;
-        if(State == HookSpearState.Pull)
+        if(State == HookSpearState.Pull && isCarried)
         {
             Speed = 8;
         }

@@ -75,7 +75,7 @@ public class Spawner : BaseSingleton<Spawner>
         {
             ExtraSpawn();
         }
-        else if (SpawnValueLimit > 1000)
+        else if (SpawnValueLimit >= 1000)
         {
             UpperSpawn();
         }
@@ -127,7 +127,7 @@ public class Spawner : BaseSingleton<Spawner>
                     // Unlike the other cases, the 20 is not taken back when the guard fails.
                     // Example: with a target of 2875 and a total of 2860, adding 20 gives 2880;
                     // the guard 2875 - 2880 >= 20 is false, so the total stays at 2880 and the
-                    // loop ends above the target.
+                    // loop ends above the target. A rock that still fits is placed all the same.
                     CurrentValue += 20;
                     if (SpawnValueLimit - CurrentValue >= 20)
                     {
@@ -136,6 +136,8 @@ public class Spawner : BaseSingleton<Spawner>
                         else
                             SpawnSmallItem(PoolTag.SmallRock);
                     }
+                    else if (CurrentValue <= SpawnValueLimit)
+                        SpawnSmallItem(PoolTag.SmallRock);
                     break;
                 case 6: // ทอง250
                     CurrentValue += 250;
@@ -347,6 +349,7 @@ public class Spawner : BaseSingleton<Spawner>
                     CurrentValue += 10;
                     // The 10 is kept when the guard fails. Example: with a target of 995 and a
                     // total of 990, adding 10 makes 1000 and the loop ends 5 above the target.
+                    // A bone that still fits is placed all the same.
                     if (SpawnValueLimit - CurrentValue >= 10)
                     {
                         if (CurrentValue > SpawnValueLimit)
@@ -354,6 +357,8 @@ public class Spawner : BaseSingleton<Spawner>
                         else
                             SpawnMediumItem(PoolTag.SmallBone);
                     }
+                    else if (CurrentValue <= SpawnValueLimit)
+                        SpawnMediumItem(PoolTag.SmallBone);
                     break;
                 case 6: // ทอง500
                     CurrentValue += 500;
@@ -396,7 +401,7 @@ public class Spawner : BaseSingleton<Spawner>
     }
 
     /// <summary>
-    /// Spawn table for targets from 1001 to 10000. Big gold, big rock, medium rock and big bone
+    /// Spawn table for targets from 1000 to 10000. Big gold, big rock, medium rock and big bone
     /// stop being chosen once their per-round caps from GameController are reached; the rolls that
     /// would pick them are simply wasted.
     /// </summary>
@@ -604,7 +609,7 @@ public class Spawner : BaseSingleton<Spawner>
                     if (BaseSingleton<GameController>.Instance.GetRound >= 5)
                     {
                         // The 2 is kept when less than 2 would remain, so the total can stop up to
-                        // 1 past the target.
+                        // 1 past the target; the creature is placed only if it fits.
                         CurrentValue += 2;
                         if (SpawnValueLimit - CurrentValue >= 2)
                         {
@@ -613,6 +618,8 @@ public class Spawner : BaseSingleton<Spawner>
                             else
                                 SpawnMediumItem(PoolTag.BB);
                         }
+                        else if (CurrentValue <= SpawnValueLimit)
+                            SpawnMediumItem(PoolTag.BB);
                     }
                     break;
 
@@ -621,7 +628,7 @@ public class Spawner : BaseSingleton<Spawner>
                     if (CurrentValue > SpawnValueLimit)
                         CurrentValue -= 20;
                     else
-                        SpawnMediumItem(PoolTag.BigBone);
+                        SpawnBigItem(PoolTag.BigBone);
                     break;
 
                 case 8: // Bone x1
@@ -633,6 +640,8 @@ public class Spawner : BaseSingleton<Spawner>
                         else
                             SpawnMediumItem(PoolTag.SmallBone);
                     }
+                    else if (CurrentValue <= SpawnValueLimit)
+                        SpawnMediumItem(PoolTag.SmallBone);
                     break;
 
                 case 9:

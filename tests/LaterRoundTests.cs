@@ -32,6 +32,7 @@ public class LaterRoundTests : SceneTest
 
     [Theory]
     [InlineData(900, new[] { "MediumGold", "MediumRock", "SmallRock", "SmallBone", "BigGold", "SmallGold" })]
+    [InlineData(1000, new[] { "MediumGold", "SmallGold", "BigGold", "Diamond", "MediumRock", "BigRock", "BigBone", "SmallBone" })]
     [InlineData(5000, new[] { "MediumGold", "SmallGold", "BigGold", "Diamond", "MediumRock", "BigRock", "BigBone", "SmallBone" })]
     [InlineData(12000, new[] { "MediumGold", "SmallGold", "Diamond", "MediumRock", "BigBone", "SmallBone" })]
     public void TheSpawnBudgetPicksItsTable(int budget, string[] kinds)
