@@ -162,7 +162,7 @@ public class GameController : BaseSingleton<GameController>
             {
                 WaitTime -= Time.deltaTime;
 
-                BaseSingleton<UIGameManager>.Instance.SetWaiting((int)WaitTime);
+                UIGameManager.Instance.SetWaiting((int)WaitTime);
             }
             else if (WaitTime <= 1)
             {
@@ -239,7 +239,7 @@ public class GameController : BaseSingleton<GameController>
         // Spawn Goal item
         SpawnRoundInfo spawnRoundInfo = new SpawnRoundInfo(SpawnValue);
         this.PostEvent(EventID.StartSpawn, spawnRoundInfo);
-        BaseSingleton<UIGameManager>.Instance.SetTargetGold();
+        UIGameManager.Instance.SetTargetGold();
     }
     void ResetGame()
     {
@@ -248,7 +248,7 @@ public class GameController : BaseSingleton<GameController>
         CurrentValue = 0;
         LastGoalValue = 0;
         SpawnValue = GoalValue - LastGoalValue + ((GoalValue - LastGoalValue) * 15 / 100);
-        BaseSingleton<UIGameManager>.Instance.ResetUI();
+        UIGameManager.Instance.ResetUI();
         Background.sprite = sprbackgound1;
         _AudioSystem.PlayMusic(AudioName.MainTheme);
     }
@@ -321,13 +321,13 @@ public class GameController : BaseSingleton<GameController>
             if (isIncreaseItemValue)
             {
                 CurrentValue += (info.Value * 2);
-                BaseSingleton<UIGameManager>.Instance.ShowScoreGot(info.Value * 2);
+                UIGameManager.Instance.ShowScoreGot(info.Value * 2);
                 isIncreaseItemValue = false;
             }
             else
             {
                 CurrentValue += info.Value;
-                BaseSingleton<UIGameManager>.Instance.ShowScoreGot(info.Value);
+                UIGameManager.Instance.ShowScoreGot(info.Value);
             }
 
 
@@ -360,7 +360,7 @@ public class GameController : BaseSingleton<GameController>
         {
             Background.sprite = sprbackgound3;
         }
-        BaseSingleton<UIGameManager>.Instance.SetLevelUI();
+        UIGameManager.Instance.SetLevelUI();
     }
     void ChangeMode(GameMode mode)
     {

@@ -52,7 +52,7 @@ public class InventorySlot : MonoBehaviour, IPointerDownHandler
     public void UseItem()
     {
         // Items can only be used while the round timer is running, not during the ready countdown.
-        if (item != null && BaseSingleton<GameController>.Instance.GetGameRunningState)
+        if (item != null && GameController.Instance.GetGameRunningState)
         {
             UseItemInfo info = new UseItemInfo(item, Index);
             this.PostEvent(EventID.UseItem, info);

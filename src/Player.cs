@@ -79,7 +79,7 @@ public class Player : MonoBehaviour
     private void Hook()
     {
         // Input is ignored while the game is not running.
-        if (BaseSingleton<GameController>.Instance.GetGameRunningState)
+        if (GameController.Instance.GetGameRunningState)
         {
             // The launch sound plays only from the ready state, but ExecuteHook is still called in
             // any state.

@@ -34,9 +34,9 @@ public class Shop : BaseSingleton<Shop>
 
     void SetupItem()
     {
-        var RoundInfo = BaseSingleton<GameController>.Instance.GetRound;
+        var RoundInfo = GameController.Instance.GetRound;
         HashSet<Item> items = _ShopSystem.GetItems(RoundInfo);
-        BaseSingleton<UIGameManager>.Instance.SetupShopUI(items);
+        UIGameManager.Instance.SetupShopUI(items);
     }
 
     void BuyItem(BuyInfo info)

@@ -431,7 +431,7 @@ public class Spawner : BaseSingleton<Spawner>
                     CurrentValue += 500;
                     // The value is added first so the target check sees the new total, and it is
                     // removed whenever either the cap or the target blocks the spawn.
-                    if (BigGoldAmount < BaseSingleton<GameController>.Instance.GetBigGoldMaxRange && CurrentValue <= SpawnValueLimit)
+                    if (BigGoldAmount < GameController.Instance.GetBigGoldMaxRange && CurrentValue <= SpawnValueLimit)
                     {
                         SpawnBigItem(PoolTag.BigGold);
                         BigGoldAmount += 1;
@@ -450,7 +450,7 @@ public class Spawner : BaseSingleton<Spawner>
 
                 case 5: //MediumRock30
                     CurrentValue += 30;
-                    if (MediumRockAmount < BaseSingleton<GameController>.Instance.GetMediumRockMaxRange
+                    if (MediumRockAmount < GameController.Instance.GetMediumRockMaxRange
                     && CurrentValue <= SpawnValueLimit)
                     {
                         SpawnMediumItem(PoolTag.MediumRock);
@@ -462,7 +462,7 @@ public class Spawner : BaseSingleton<Spawner>
 
                 case 6:
                     //BB
-                    if (BaseSingleton<GameController>.Instance.GetRound >= 5)
+                    if (GameController.Instance.GetRound >= 5)
                     {
                         // When less than 2 remains, the total is snapped to the target and a
                         // creature is spawned anyway, so the round can always finish. Example:
@@ -486,7 +486,7 @@ public class Spawner : BaseSingleton<Spawner>
 
                 case 7: // BigRock50
                     CurrentValue += 50;
-                    if (BigRockAmount < BaseSingleton<GameController>.Instance.GetBigRockMaxRange
+                    if (BigRockAmount < GameController.Instance.GetBigRockMaxRange
                     && CurrentValue <= SpawnValueLimit)
                     {
                         SpawnBigItem(PoolTag.BigRock);
@@ -498,7 +498,7 @@ public class Spawner : BaseSingleton<Spawner>
 
                 case 8: // BigBone20
                     CurrentValue += 20;
-                    if (BigBoneAmount < BaseSingleton<GameController>.Instance.GetBigBoneMaxRange
+                    if (BigBoneAmount < GameController.Instance.GetBigBoneMaxRange
                     && CurrentValue <= SpawnValueLimit)
                     {
                         SpawnBigItem(PoolTag.BigBone);
@@ -512,7 +512,7 @@ public class Spawner : BaseSingleton<Spawner>
                     // Before round 5 this is the only snap-to-target case, because no BB can
                     // spawn. Without it, a remainder under 10 would leave the loop rolling
                     // forever, since every other value here is 10 or more.
-                    if (BaseSingleton<GameController>.Instance.GetRound < 5)
+                    if (GameController.Instance.GetRound < 5)
                     {
                         if (SpawnValueLimit - CurrentValue < 10)
                         {
@@ -542,7 +542,7 @@ public class Spawner : BaseSingleton<Spawner>
 
                 case 10:
                     //BB+
-                    if (BaseSingleton<GameController>.Instance.GetRound >= 5)
+                    if (GameController.Instance.GetRound >= 5)
                     {
                         CurrentValue += 602;
                         if (CurrentValue > SpawnValueLimit)
@@ -606,7 +606,7 @@ public class Spawner : BaseSingleton<Spawner>
 
                 case 6:
                     //BB x1 = 2
-                    if (BaseSingleton<GameController>.Instance.GetRound >= 5)
+                    if (GameController.Instance.GetRound >= 5)
                     {
                         // The 2 is kept when less than 2 would remain, so the total can stop up to
                         // 1 past the target; the creature is placed only if it fits.
@@ -646,7 +646,7 @@ public class Spawner : BaseSingleton<Spawner>
 
                 case 9:
                     //BB+ x2 = 1204
-                    if (BaseSingleton<GameController>.Instance.GetRound >= 5)
+                    if (GameController.Instance.GetRound >= 5)
                     {
                         CurrentValue += 602;
                         if (CurrentValue > SpawnValueLimit)
@@ -657,7 +657,7 @@ public class Spawner : BaseSingleton<Spawner>
                     break;
                 case 10:
                     //BB+ x2 = 1204
-                    if (BaseSingleton<GameController>.Instance.GetRound >= 5)
+                    if (GameController.Instance.GetRound >= 5)
                     {
                         CurrentValue += 602;
                         if (CurrentValue > SpawnValueLimit)

@@ -78,8 +78,8 @@ public class UIGameManager : BaseSingleton<UIGameManager>
         //Set Init UI values
         txtTime.SetText("60");
         // The round is prefixed with a literal "0" here, while SetLevelUI formats it with "00".
-        txtLevel.SetText("Màn:  0" + BaseSingleton<GameController>.Instance.GetRound);
-        txtTargetGold.SetText(BaseSingleton<GameController>.Instance.GetGoalValue.ToString("0,0", elGR));
+        txtLevel.SetText("Màn:  0" + GameController.Instance.GetRound);
+        txtTargetGold.SetText(GameController.Instance.GetGoalValue.ToString("0,0", elGR));
         sldTimer.value = sldTimer.maxValue;
     }
 
@@ -200,7 +200,7 @@ public class UIGameManager : BaseSingleton<UIGameManager>
 
     public void ResetUI()
     {
-        txtTargetGold.SetText(BaseSingleton<GameController>.Instance.GetGoalValue.ToString("0,0", elGR));
+        txtTargetGold.SetText(GameController.Instance.GetGoalValue.ToString("0,0", elGR));
         txtGold.SetText("0");
         txtTime.SetText("60");
 
@@ -225,12 +225,12 @@ public class UIGameManager : BaseSingleton<UIGameManager>
     public void SetLevelUI()
     {
 
-        txtLevel.SetText("Màn:  " + BaseSingleton<GameController>.Instance.GetRound.ToString("00"));
+        txtLevel.SetText("Màn:  " + GameController.Instance.GetRound.ToString("00"));
     }
 
     public void SetTargetGold()
     {
-        txtTargetGold.SetText(BaseSingleton<GameController>.Instance.GetGoalValue.ToString("0,0", elGR));
+        txtTargetGold.SetText(GameController.Instance.GetGoalValue.ToString("0,0", elGR));
     }
 
     public void SetupShopUI(HashSet<Item> SellList)

@@ -14,7 +14,7 @@ public abstract class SceneTest
     protected readonly Game Game;
     protected MainScene Scene => Game.Scene;
     protected UIGameManager Ui => Game.Scene.Ui;
-    protected GameController Controller => BaseSingleton<GameController>.Instance;
+    protected GameController Controller => GameController.Instance;
 
     protected SceneTest(int seed = 1)
     {

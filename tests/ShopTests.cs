@@ -8,7 +8,7 @@ public class ShopTests : SceneTest
     [Fact]
     public void TheShopOffersMoreItemsEachRoundWithinTheirRoundRequirement()
     {
-        var shop = MainScene.Get<IShopManager>(BaseSingleton<Shop>.Instance, "_ShopSystem");
+        var shop = MainScene.Get<IShopManager>(Shop.Instance, "_ShopSystem");
         foreach (var (round, count) in new[] { (1, 2), (2, 3), (3, 4) })
         {
             HashSet<Item> offered = shop.GetItems(round);
