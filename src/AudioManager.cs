@@ -97,11 +97,11 @@ public class AudioManager : MonoBehaviour
             else
             {
                 // Get Main Theme
-                Sound js = Sounds.Find(n => n.Name == AudioName.MainTheme);
-                if (js != null)
+                Sound mainTheme = Sounds.Find(n => n.Name == AudioName.MainTheme);
+                if (mainTheme != null)
                 {
                     // We only play the main theme
-                    js.Source.Play();
+                    mainTheme.Source.Play();
                 }
             }
         }

@@ -34,12 +34,12 @@ public class Explosion : MonoBehaviour
         if (collision.CompareTag(GOAL_ITEM) || collision.CompareTag(ROCK))
         {
             _AudioSystem.PlaySFX(AudioName.ExplosionSFX);
-            Player item = collision.GetComponentInParent<Player>();
-            if (item != null)
+            Player player = collision.GetComponentInParent<Player>();
+            if (player != null)
             {
                 StartRun = false;
                 this.gameObject.SetActive(false);
-                item.DestroyItemTook();
+                player.DestroyItemTook();
             }
         }
     }

@@ -22,13 +22,13 @@ public class HitInfo
     public BBDiamond BBDiamond;
 
     public HitInfo(Transform _transform ,MassType _Mass, int _value, ItemInteractable _item, 
-        BBNormal _isHaveBBNormal = null, BBDiamond _isHaveBBDiamond = null)
+        BBNormal _BBNormal = null, BBDiamond _BBDiamond = null)
     {
         ItemTransform = _transform;
         Mass = _Mass;
         Value = _value;
         Interactable = _item;
-        BBNormal = _isHaveBBNormal;
-        BBDiamond = _isHaveBBDiamond;
+        BBNormal = _BBNormal;
+        BBDiamond = _BBDiamond;
     }
 }

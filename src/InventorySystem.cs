@@ -12,24 +12,24 @@ public class InventorySystem : IInventorySystem
     private List<InventoryItem> Inventory = new List<InventoryItem>();
     
     // The limit to hold item
-    private int InventorySlot = 4; 
+    private int SlotLimit = 4; 
 
     // Add processing when the user wants to buy new item
     public void AddItem(Item _item)
     {
         // While a slot is free, stackable items merge by Type and non-stackable ones always take a
         // fresh slot.
-        if(Inventory.Count < InventorySlot)
+        if(Inventory.Count < SlotLimit)
         {
             // Check if this Item is Stackable
             if (_item.Stackable)
             {
                 // Check our Item if match with the current Type is in our List item
-                InventoryItem itex = Inventory.Find(t => t.RealItem.Type == _item.Type);
-                if (itex != null)
+                InventoryItem heldItem = Inventory.Find(t => t.RealItem.Type == _item.Type);
+                if (heldItem != null)
                 {
                     // If match we add the number of currently amount to specified item that match the same item type
-                    itex.Amount++;
+                    heldItem.Amount++;
                 }
                 else
                 {
@@ -55,11 +55,11 @@ public class InventorySystem : IInventorySystem
         else
         {
             // Check our Item if match with the current Type is in our List item
-            InventoryItem itex = Inventory.Find(t => t.RealItem.Type == _item.Type);
-            if(itex != null && itex.RealItem.Stackable)
+            InventoryItem heldItem = Inventory.Find(t => t.RealItem.Type == _item.Type);
+            if(heldItem != null && heldItem.RealItem.Stackable)
             {
                 // If match we add the number of currently amount to specified item that match the same item type
-                itex.Amount++;
+                heldItem.Amount++;
                 
                 // Because we already do the purchase logic so show the indictaor to the UI
                 LormeTo.EventDispatcherExtension.PostEvent(EventID.BuyItemSuccess, _item);
@@ -88,20 +88,20 @@ public class InventorySystem : IInventorySystem
             // Check the current index of the specified item
             // if match, we can use it because it will
             // return NULL if we dont match the index
-            InventoryItem itex = Inventory.Find(t => t.Index == _item.Index);
-            if (itex != null)
+            InventoryItem heldItem = Inventory.Find(t => t.Index == _item.Index);
+            if (heldItem != null)
             {
                 // Remove the amount from 1 from the specified item
-                itex.Amount--;
+                heldItem.Amount--;
 
                 // If Amount < 1 we need to remove from list item
-                if (itex.Amount < 1)
+                if (heldItem.Amount < 1)
                 {
                     // An emptied slot is removed and reported with its Index, not as a full list
                     // update.
-                    Inventory.Remove(itex);
+                    Inventory.Remove(heldItem);
                     // Update UI EquipmentTransform
-                    LormeTo.EventDispatcherExtension.PostEvent(EventID.RemoveItemAfterUse, itex.Index);
+                    LormeTo.EventDispatcherExtension.PostEvent(EventID.RemoveItemAfterUse, heldItem.Index);
 
                     return;
                 }
@@ -115,13 +115,13 @@ public class InventorySystem : IInventorySystem
             // Check the current index of the specified item
             // if match, we can use it because it will
             // return NULL if we dont match the index
-            InventoryItem itex = Inventory.Find(t => t.Index == _item.Index);
-            if (itex != null)
+            InventoryItem heldItem = Inventory.Find(t => t.Index == _item.Index);
+            if (heldItem != null)
             {
                 // Straight remove :D
-                Inventory.Remove(itex);
+                Inventory.Remove(heldItem);
                 // Update UI EquipmentTransform
-                LormeTo.EventDispatcherExtension.PostEvent(EventID.RemoveItemAfterUse, itex.Index);
+                LormeTo.EventDispatcherExtension.PostEvent(EventID.RemoveItemAfterUse, heldItem.Index);
             }
 
         }

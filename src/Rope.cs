@@ -15,13 +15,13 @@ public class Rope : MonoBehaviour
         render = GetComponent<SpriteRenderer>();
     }
 
-    Vector3 s = Vector3.zero;
+    Vector3 size = Vector3.zero;
     // Update is called once per frame
     void Update()
     {
         // The sprite must use tiled or sliced draw mode for a size change to take effect.
         var distance = Vector2.Distance(StartPos.position, EndPos.position);
-        s.Set(render.size.x, distance, 0);
-        render.size = s;
+        size.Set(render.size.x, distance, 0);
+        render.size = size;
     }
 }

@@ -50,8 +50,8 @@ public class Shop : BaseSingleton<Shop>
             {
                 do
                 {
-                    var rd = UnityEngine.Random.Range(0, ItemsList.Count);
-                    item = ItemsList[rd];
+                    var randomIndex = UnityEngine.Random.Range(0, ItemsList.Count);
+                    item = ItemsList[randomIndex];
                 } while (item.Type == ItemUseType.LuckyBag);
             }
             this.PostEvent(EventID.AddNewItem, item);

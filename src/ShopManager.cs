@@ -45,7 +45,7 @@ public class ShopManager : IShopManager
     {
         // Offers 2 items in round 1 or below, 3 in round 2, and 4 from round 3 on; a HashSet keeps
         // each offered item unique.
-        HashSet<Item> L = new HashSet<Item>();
+        HashSet<Item> offeredItems = new HashSet<Item>();
         if (Round < 2)
         {
             do
@@ -55,9 +55,9 @@ public class ShopManager : IShopManager
                 ItemUseType type = (ItemUseType)Random.Range(1, 7);
                 if (Items[type].RoundRequirement <= Round)
                 {
-                    L.Add(Items[type]);
+                    offeredItems.Add(Items[type]);
                 }               
-            } while (L.Count < 2);
+            } while (offeredItems.Count < 2);
         }
         else if (Round < 3)
         {
@@ -66,9 +66,9 @@ public class ShopManager : IShopManager
                 ItemUseType type = (ItemUseType)Random.Range(1, 7);
                 if (Items[type].RoundRequirement <= Round)
                 {
-                    L.Add(Items[type]);
+                    offeredItems.Add(Items[type]);
                 }
-            } while (L.Count < 3);
+            } while (offeredItems.Count < 3);
         }
         else
         {
@@ -77,11 +77,11 @@ public class ShopManager : IShopManager
                 ItemUseType type = (ItemUseType)Random.Range(1, 7);
                 if (Items[type].RoundRequirement <= Round)
                 {
-                    L.Add(Items[type]);
+                    offeredItems.Add(Items[type]);
                 }
-            } while (L.Count < 4);
+            } while (offeredItems.Count < 4);
         }
 
-        return L;
+        return offeredItems;
     }
 }

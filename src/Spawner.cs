@@ -241,22 +241,22 @@ public class Spawner : BaseSingleton<Spawner>
             // A pooled creature that has already run Start has a tween built for its old row.
             // Calling ResetState rebuilds that path at its new height. A fresh object has IsReady
             // false, and its own Start builds the path.
-            var _item = _ObjectPooler.SpawnObject(Tag, Location, Quaternion.identity);
+            var spawned = _ObjectPooler.SpawnObject(Tag, Location, Quaternion.identity);
             switch (Tag)
             {
                 case PoolTag.BB_Diamond:
                     {
-                        BBDiamond Item = _item.GetComponent<BBDiamond>();
-                        if (Item.IsReady)
-                            Item.ResetState();
+                        BBDiamond creature = spawned.GetComponent<BBDiamond>();
+                        if (creature.IsReady)
+                            creature.ResetState();
                         break;
                     }
 
                 case PoolTag.BB:
                     {
-                        BBNormal Item = _item.GetComponent<BBNormal>();
-                        if (Item.IsReady)
-                            Item.ResetState();
+                        BBNormal creature = spawned.GetComponent<BBNormal>();
+                        if (creature.IsReady)
+                            creature.ResetState();
                         break;
                     }
             }

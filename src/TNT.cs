@@ -25,7 +25,7 @@ public class TNT : UndergroundItem, IHitItem
         Gizmos.DrawWireSphere(transform.position, 0.9f);
     }
 
-    private void Explosion()
+    private void Explode()
     {
         ExplosionCollider.radius = ExplosionRadius; 
     }
@@ -35,7 +35,7 @@ public class TNT : UndergroundItem, IHitItem
     /// </summary>
     public HitInfo Hitted()
     {
-        Explosion();
+        Explode();
         return null;
     }
 

@@ -105,10 +105,10 @@ public class UIGameManager : BaseSingleton<UIGameManager>
     private void UpdateGold(ScoreInfo info)
     {
         _AudioSystem.PlaySFX(AudioName.UpdateScoreSFX);
-        StartCoroutine(SmoothiesUpdateGold(info.Gold));
+        StartCoroutine(SmoothUpdateGold(info.Gold));
     }
 
-    IEnumerator SmoothiesUpdateGold(int _NewValue)
+    IEnumerator SmoothUpdateGold(int _NewValue)
     {
         float t= 0 ;
 
