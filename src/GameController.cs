@@ -193,8 +193,7 @@ public class GameController : BaseSingleton<GameController>
         // Price is subtracted without a check, so the score can drop below zero if the purchase
         // was allowed elsewhere.
         CurrentValue -= _item.CurrentPrice;
-        ScoreInfo scoreInfo = new ScoreInfo(CurrentValue);
-        this.PostEvent(EventID.UpdateScoreUI, scoreInfo);
+        this.PostEvent(EventID.UpdateScoreUI, new ScoreInfo(CurrentValue));
     }
     void IncreaseItem()
     {
@@ -237,8 +236,7 @@ public class GameController : BaseSingleton<GameController>
                 break;
         }
         // Spawn Goal item
-        SpawnRoundInfo spawnRoundInfo = new SpawnRoundInfo(SpawnValue);
-        this.PostEvent(EventID.StartSpawn, spawnRoundInfo);
+        this.PostEvent(EventID.StartSpawn, new SpawnRoundInfo(SpawnValue));
         UIGameManager.Instance.SetTargetGold();
     }
     void ResetGame()
@@ -259,8 +257,7 @@ public class GameController : BaseSingleton<GameController>
             case GameMode.SinglePlayer:
                 RoundTime = 60f;
                 // Setup position of player // 
-                PlayerPositionInfo playerPositionInfo = new PlayerPositionInfo(new Vector2(0, 5.8f));
-                this.PostEvent(EventID.SetupPlayerPosition, playerPositionInfo);
+                this.PostEvent(EventID.SetupPlayerPosition, new PlayerPositionInfo(new Vector2(0, 5.8f)));
                 break;
             case GameMode.CoopPlayer:
                 RoundTime = 80f;
@@ -268,8 +265,7 @@ public class GameController : BaseSingleton<GameController>
         }
 
         // Spawn Goal item 
-        SpawnRoundInfo spawnRoundInfo = new SpawnRoundInfo(SpawnValue);
-        this.PostEvent(EventID.StartSpawn, spawnRoundInfo);
+        this.PostEvent(EventID.StartSpawn, new SpawnRoundInfo(SpawnValue));
 
         // Count Down ready to play
         isCountdownReady = true;
@@ -332,8 +328,7 @@ public class GameController : BaseSingleton<GameController>
 
 
             ItemQuantity--;
-            ScoreInfo scoreInfo = new ScoreInfo(CurrentValue);
-            this.PostEvent(EventID.UpdateScoreUI, scoreInfo);
+            this.PostEvent(EventID.UpdateScoreUI, new ScoreInfo(CurrentValue));
             // When every spawned item has been collected the round ends early.
             if (ItemQuantity <= 0)
             {

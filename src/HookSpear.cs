@@ -54,8 +54,7 @@ public class HookSpear : MonoBehaviour
             if (item != null)
             {
                 render.sprite = HittedSprite;
-                HitInfo hitInfo = item.Hitted();
-                this.PostEvent(EventID.HitItem, hitInfo);
+                this.PostEvent(EventID.HitItem, item.Hitted());
             }
             else
             {
@@ -80,8 +79,7 @@ public class HookSpear : MonoBehaviour
                 {
                     Collider.enabled = false;
                     render.sprite = HittedSprite;
-                    HitInfo hitInfo = item.Hitted();
-                    this.PostEvent(EventID.HitItem, hitInfo);
+                    this.PostEvent(EventID.HitItem, item.Hitted());
                 }
                 else
                 {

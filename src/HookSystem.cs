@@ -185,8 +185,7 @@ public class HookSystem : IHookSystem
         ItemTook = null;
         // Post Successed Event to Score Manager
         // No money earned
-        SuccessInfo value = new SuccessInfo(0);
-        LormeTo.EventDispatcherExtension.PostEvent(EventID.TakeGoldSuccess, value);
+        LormeTo.EventDispatcherExtension.PostEvent(EventID.TakeGoldSuccess, new SuccessInfo(0));
     }
 
     /// <summary>
@@ -429,8 +428,7 @@ public class HookSystem : IHookSystem
         if (ItemTook != null)
         {
             // Call UI Puller to check isHaveItem
-            PullingInfo _Info = new PullingInfo(ItemTook.Mass, ItemTook != null ? true : false);
-            LormeTo.EventDispatcherExtension.PostEvent(EventID.Pulling, _Info);
+            LormeTo.EventDispatcherExtension.PostEvent(EventID.Pulling, new PullingInfo(ItemTook.Mass, ItemTook != null));
 
         }
 

@@ -54,8 +54,7 @@ public class InventorySlot : MonoBehaviour, IPointerDownHandler
         // Items can only be used while the round timer is running, not during the ready countdown.
         if (item != null && GameController.Instance.GetGameRunningState)
         {
-            UseItemInfo info = new UseItemInfo(item, Index);
-            this.PostEvent(EventID.UseItem, info);
+            this.PostEvent(EventID.UseItem, new UseItemInfo(item, Index));
         }
     }
     public void OnPointerDown(PointerEventData eventData)

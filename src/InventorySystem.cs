@@ -34,15 +34,13 @@ public class InventorySystem : IInventorySystem
                 else
                 {
                     // else create one and add to the List
-                    InventoryItem InventItem = new InventoryItem(_item, 1);
-                    Inventory.Add(InventItem);
+                    Inventory.Add(new InventoryItem(_item, 1));
                 }
             }
             else
             {
                 // Set our item to a new Item Slot, but limit until max slot
-                InventoryItem InventItem = new InventoryItem(_item, 1);
-                Inventory.Add(InventItem);
+                Inventory.Add(new InventoryItem(_item, 1));
             }
 
             // Because we already do the purchase logic so show the indictaor to the UI

@@ -21,7 +21,6 @@ public class ItemInteractable
     }
     public void PullSuccess(int Value)
     {
-        SuccessInfo successInfo = new SuccessInfo(Value);
-        EventDispatcherExtension.PostEvent(EventID.TakeGoldSuccess, successInfo);
+        EventDispatcherExtension.PostEvent(EventID.TakeGoldSuccess, new SuccessInfo(Value));
     }
 }

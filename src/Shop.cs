@@ -34,9 +34,7 @@ public class Shop : BaseSingleton<Shop>
 
     void SetupItem()
     {
-        var RoundInfo = GameController.Instance.GetRound;
-        HashSet<Item> items = _ShopSystem.GetItems(RoundInfo);
-        UIGameManager.Instance.SetupShopUI(items);
+        UIGameManager.Instance.SetupShopUI(_ShopSystem.GetItems(GameController.Instance.GetRound));
     }
 
     void BuyItem(BuyInfo info)

@@ -310,8 +310,7 @@ public class UIGameManager : BaseSingleton<UIGameManager>
         if (ItemType != ItemUseType.None)
         {
             _AudioSystem.PlaySFX(AudioName.ClickButtonSFX);
-            BuyInfo BuyItem = new BuyInfo(ItemType);
-            this.PostEvent(EventID.BuyItem, BuyItem);
+            this.PostEvent(EventID.BuyItem, new BuyInfo(ItemType));
             // The selection is cleared after posting, so buying again requires clicking a slot
             // first.
             ItemType = ItemUseType.None;
