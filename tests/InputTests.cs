@@ -12,12 +12,12 @@ public class InputTests : SceneTest
         Give(ItemUseType.Clock);
         StartRound();
         Do("key 4");
-        Game.Wait(1f / 60);
+        Game.Wait(MainScene.FrameSeconds);
         Assert.True(Scene.Inventory[3].IsEmpty);
         Assert.Equal("69", Ui.txtTime.text);
 
         Do("key 4", "key 1");
-        Game.Wait(1f / 60);
+        Game.Wait(MainScene.FrameSeconds);
         Assert.Equal("69", Ui.txtTime.text);
         Assert.Equal(new[] { true, false, false, true }, Scene.Inventory.Select(slot => slot.IsEmpty));
     }

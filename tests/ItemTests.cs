@@ -31,7 +31,7 @@ public class ItemTests : SceneTest
 
         WaitUntil(() => Controller.GetGameRunningState);
         Do("use 0");
-        Game.Wait(1f / 60);
+        Game.Wait(MainScene.FrameSeconds);
 
         Assert.Equal("1", Count(0));
         Assert.Equal("69", Ui.txtTime.text);

@@ -48,7 +48,7 @@ public class LaterRoundTests : SceneTest
     public void CreaturesPatrolTheirRowFacingTheirWayAndStopWhenHooked()
     {
         ReachRound(5);
-        Game.Wait(1f / 60);
+        Game.Wait(MainScene.FrameSeconds);
         var creatures = FieldItems().Where(i => i is BBNormal || i is BBDiamond).ToList();
         Assert.NotEmpty(creatures);
         UndergroundItem bb = creatures[0];
@@ -58,7 +58,7 @@ public class LaterRoundTests : SceneTest
         for (int frame = 0; frame < 15 * 60 - 1; frame++)
         {
             float x = bb.transform.position.x;
-            Game.Wait(1f / 60);
+            Game.Wait(MainScene.FrameSeconds);
             float moved = bb.transform.position.x - x;
             if (moved != 0 && bb.transform.position.x > -13.3f && bb.transform.position.x < 13.3f)
                 Assert.Equal(moved < 0, render.flipX);

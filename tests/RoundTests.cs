@@ -18,7 +18,7 @@ public class RoundTests : SceneTest
         var shown = new List<string> { Ui.imgWaiting.sprite.name };
         while (Ui.imgWaiting.gameObject.activeSelf)
         {
-            Game.Wait(1f / 60);
+            Game.Wait(MainScene.FrameSeconds);
             shown.Add(Ui.imgWaiting.gameObject.activeSelf ? Ui.imgWaiting.sprite.name : "hidden");
         }
         Game.Wait(2.5f);
@@ -45,13 +45,13 @@ public class RoundTests : SceneTest
         Vector3 first = Scene.Claw.transform.localPosition;
         Do("click");
         Vector3 second = Scene.Claw.transform.localPosition;
-        Game.Wait(1f / 60);
+        Game.Wait(MainScene.FrameSeconds);
         Assert.Equal(Vector2.Distance(first, second), Vector2.Distance(second, Scene.Claw.transform.localPosition), 3);
         WaitUntil(() => ClawAtRest);
         Game.Wait(0.1f);
 
         Do("touch");
-        Game.Wait(1f / 60);
+        Game.Wait(MainScene.FrameSeconds);
         Assert.False(ClawAtRest);
     }
 

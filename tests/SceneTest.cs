@@ -128,6 +128,6 @@ public abstract class SceneTest
             return Math.Abs(Angle(claw - Scene.Hook.position) - Angle(target - claw)) < 0.5f;
         }, 10);
         Do("click");
-        Game.Wait(1f / 60);
+        Game.Wait(MainScene.FrameSeconds);
     }
 }
